@@ -205,7 +205,7 @@ namespace ftpChanger
             messageLabel.ForeColor = Color.Red;
             messageLabel.Text = folderName + fileName;
             Application.DoEvents();
-            FtpWebRequest request = WebRequest.Create(serverTextBox.Text + folderName+fileName) as FtpWebRequest;
+            FtpWebRequest request = WebRequest.Create(serverTextBox.Text + folderName + "/" + fileName) as FtpWebRequest;
             request.Method = "STOR";
             request.Credentials = new NetworkCredential(userNameTextBox.Text, passwordTextBox.Text);
             request.UsePassive = true;
