@@ -283,7 +283,10 @@ namespace ftpChanger
         {
             string uriString = "";
             uriString = uriString + @"https://www.paypal.com/cgi-bin/webscr?cmd=_s-xclick&hosted_button_id=YOUR_BUTTON_ID";
-            Process.Start(uriString);
+            if (Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", uriString) { UseShellExecute = false });
+            else
+                Process.Start(uriString);
         }
 
         private void Form1_Shown(object sender, EventArgs e)
