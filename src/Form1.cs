@@ -62,6 +62,19 @@ namespace ftpChanger
                 runButton.Enabled = true;
                 return;
             }
+            try
+            {
+                new Regex(removalTextBox.Text);
+            }
+            catch (ArgumentException)
+            {
+                messageLabel.ForeColor = Color.DarkRed;
+                messageLabel.Text = "Invalid Field.";
+                Application.DoEvents();
+                MessageBox.Show("Text to search for is not a valid regular expression!", "Invalid Field!");
+                runButton.Enabled = true;
+                return;
+            }
             string message;
             if (recursionCheckBox.Checked)
             {

@@ -164,19 +164,22 @@ namespace ftpChanger.Tests
         }
 
         [Theory]
-        [InlineData("", DialogResult.OK, "Missing Field.", "Missing Field!")]
-        [InlineData("pass", DialogResult.Cancel, "Cancelled.", "ARE YOU SURE?")]
-        [InlineData("wrong", DialogResult.OK, "Finished.", "Connection Problem!")]
-        public void RunStopsAndTouchesNothing(string password, DialogResult confirm, string label, string caption)
+        [InlineData("", @"evil\.ru", DialogResult.OK, "Missing Field.", "Missing Field!")]
+        [InlineData("pass", "evil(", DialogResult.OK, "Invalid Field.", "Invalid Field!")]
+        [InlineData("pass", @"evil\.ru", DialogResult.Cancel, "Cancelled.", "ARE YOU SURE?")]
+        [InlineData("wrong", @"evil\.ru", DialogResult.OK, "Finished.", "Connection Problem!")]
+        public void RunStopsAndTouchesNothing(string password, string removal, DialogResult confirm, string label, string caption)
         {
             string top = Put("site/index.html", Evil + "\n");
             Set("passwordTextBox", password);
+            Set("removalTextBox", removal);
 
             List<string> boxes = Call("runButton_Click", c => c == "ARE YOU SURE?" ? confirm : DialogResult.OK);
 
             Assert.Equal(Evil + "\n", File.ReadAllText(top));
             Assert.Equal(label, Field<Label>("messageLabel").Text);
             Assert.Contains(boxes, box => box.StartsWith(caption + ": "));
+            Assert.True(Field<Button>("runButton").Enabled);
         }
 
         [Fact]
