@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Drawing;
@@ -118,7 +119,7 @@ namespace ftpChanger
             request.Method = method;
             request.Credentials = new NetworkCredential(userNameTextBox.Text, passwordTextBox.Text);
             request.UsePassive = true;
-            request.UseBinary = false;
+            request.UseBinary = true;
             request.KeepAlive = true;
             request.EnableSsl = false;
             try
@@ -181,12 +182,12 @@ namespace ftpChanger
             if (response == null)
                 return null;
             Stream stream = response.GetResponseStream();
-            StreamReader streamReader = new StreamReader(stream);
+            StreamReader streamReader = new StreamReader(stream, Encoding.GetEncoding(28591), false);
             List<string> lines = new List<string>();
-            while(streamReader.Peek()>=0)
+            foreach (Match line in Regex.Matches(streamReader.ReadToEnd(), "^\u00EF\u00BB\u00BF|[^\r\n]*(\r\n?|\n)|[^\r\n]+"))
             {
                 Application.DoEvents();
-                lines.Add(streamReader.ReadLine());
+                lines.Add(line.Value);
             }
             streamReader.Close();
             stream.Close();
@@ -205,7 +206,7 @@ namespace ftpChanger
             List<string> newContents = new List<string>();
             foreach (string line in contents)
             {
-                if (!match.IsMatch(line))
+                if (!match.IsMatch(Encoding.UTF8.GetString(Encoding.GetEncoding(28591).GetBytes(line)).TrimEnd('\r', '\n')))
                     newContents.Add(line);
             }
             messageLabel.Text = "";
@@ -227,11 +228,11 @@ namespace ftpChanger
             try
             {
                 Stream stream = request.GetRequestStream();
-                StreamWriter streamWriter = new StreamWriter(stream);
+                StreamWriter streamWriter = new StreamWriter(stream, Encoding.GetEncoding(28591));
                 foreach (string line in contents)
                 {
                     Application.DoEvents();
-                    streamWriter.WriteLine(line);
+                    streamWriter.Write(line);
                 }
                 streamWriter.Close();
                 stream.Close();

@@ -139,6 +139,18 @@ namespace ftpChanger.Tests
         }
 
         [Fact]
+        public void RunKeepsEveryByteOfALongFileButTheRemovedLines()
+        {
+            string lines = string.Concat(Enumerable.Range(0, 40000).Select(i => "line " + i.ToString("D6") + "\n"));
+            string top = Put("site/index.html", "");
+            File.WriteAllBytes(top, System.Text.Encoding.GetEncoding(28591).GetBytes(lines + "caf\u00e9\r\n" + Evil + "\r\nend"));
+
+            Call("runButton_Click");
+
+            Assert.Equal(System.Text.Encoding.GetEncoding(28591).GetBytes(lines + "caf\u00e9\r\nend"), File.ReadAllBytes(top));
+        }
+
+        [Fact]
         public void RunWithoutRecursionLeavesSubfoldersAlone()
         {
             string top = Put("site/index.html", Evil + "\n");
