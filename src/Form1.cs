@@ -93,6 +93,7 @@ namespace ftpChanger
                 runButton.Enabled = true;
                 return;
             }
+            changes.Clear();
             List<string> folderContents = readFolder(folderTextBox.Text);
             if (folderContents!=null)
             {
@@ -252,7 +253,7 @@ namespace ftpChanger
             string pattern = Regex.Escape(filePattern);
             pattern = pattern.Replace(@"\?", ".");
             pattern = pattern.Replace(@"\*", ".*");
-            Regex match = new Regex(pattern);
+            Regex match = new Regex("^" + pattern + "$");
             foreach (string file in folderContents)
             {
                 if (match.IsMatch(file))
