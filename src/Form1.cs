@@ -13,6 +13,7 @@ namespace ftpChanger
     public partial class Form1 : Form
     {
         private List<string> changes = new List<string>();
+        private static readonly Encoding latin1 = Encoding.GetEncoding(28591);
 
         public Form1()
         {
@@ -183,7 +184,7 @@ namespace ftpChanger
             if (response == null)
                 return null;
             Stream stream = response.GetResponseStream();
-            StreamReader streamReader = new StreamReader(stream, Encoding.GetEncoding(28591), false);
+            StreamReader streamReader = new StreamReader(stream, latin1, false);
             List<string> lines = new List<string>();
             foreach (Match line in Regex.Matches(streamReader.ReadToEnd(), "^\u00EF\u00BB\u00BF|[^\r\n]*(\r\n?|\n)|[^\r\n]+"))
             {
@@ -207,7 +208,7 @@ namespace ftpChanger
             List<string> newContents = new List<string>();
             foreach (string line in contents)
             {
-                if (!match.IsMatch(Encoding.UTF8.GetString(Encoding.GetEncoding(28591).GetBytes(line)).TrimEnd('\r', '\n')))
+                if (!match.IsMatch(Encoding.UTF8.GetString(latin1.GetBytes(line)).TrimEnd('\r', '\n')))
                     newContents.Add(line);
             }
             messageLabel.Text = "";
@@ -229,7 +230,7 @@ namespace ftpChanger
             try
             {
                 Stream stream = request.GetRequestStream();
-                StreamWriter streamWriter = new StreamWriter(stream, Encoding.GetEncoding(28591));
+                StreamWriter streamWriter = new StreamWriter(stream, latin1);
                 foreach (string line in contents)
                 {
                     Application.DoEvents();
