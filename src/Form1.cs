@@ -126,8 +126,7 @@ namespace ftpChanger
             request.EnableSsl = false;
             try
             {
-                FtpWebResponse response = request.GetResponse() as FtpWebResponse;
-                return response;
+                return request.GetResponse() as FtpWebResponse;
             }
             catch
             {
@@ -297,8 +296,7 @@ namespace ftpChanger
 
         private void donateButton_Click(object sender, EventArgs e)
         {
-            string uriString = "";
-            uriString = uriString + @"https://www.paypal.com/cgi-bin/webscr?cmd=_s-xclick&hosted_button_id=YOUR_BUTTON_ID";
+            string uriString = @"https://www.paypal.com/cgi-bin/webscr?cmd=_s-xclick&hosted_button_id=YOUR_BUTTON_ID";
             if (Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix)
                 Process.Start(new ProcessStartInfo("xdg-open", uriString) { UseShellExecute = false });
             else
