@@ -142,12 +142,13 @@ namespace ftpChanger.Tests
         public void RunKeepsEveryByteOfALongFileButTheRemovedLines()
         {
             string lines = string.Concat(Enumerable.Range(0, 40000).Select(i => "line " + i.ToString("D6") + "\n"));
+            System.Text.Encoding latin1 = System.Text.Encoding.GetEncoding(28591);
             string top = Put("site/index.html", "");
-            File.WriteAllBytes(top, System.Text.Encoding.GetEncoding(28591).GetBytes(lines + "caf\u00e9\r\n" + Evil + "\r\nend"));
+            File.WriteAllBytes(top, latin1.GetBytes(lines + "caf\u00e9\r\n" + Evil + "\r\nend"));
 
             Call("runButton_Click");
 
-            Assert.Equal(System.Text.Encoding.GetEncoding(28591).GetBytes(lines + "caf\u00e9\r\nend"), File.ReadAllBytes(top));
+            Assert.Equal(latin1.GetBytes(lines + "caf\u00e9\r\nend"), File.ReadAllBytes(top));
         }
 
         [Fact]
